@@ -110,6 +110,8 @@ public class WaterSurfAbility : PassiveAbility
             }
             activated = true;
             animal.useGravity = false;
+            if (abilityStartAction != null)
+                abilityStartAction(this);
         }
     }
 
@@ -130,6 +132,8 @@ public class WaterSurfAbility : PassiveAbility
                 animal.useGravity = true;
             }
             activated = false;
+            if (abilityEndAction != null)
+                abilityEndAction(this);
         }
     }
 
