@@ -63,8 +63,9 @@ public class Ability : MonoBehaviour
 
     protected virtual void OnEnable()
     {
-        // Before AbilityStart, skip these so the callbacks don't run early.
-        if (initialized)
+        // Before AbilityStart, skip these so the callbacks don't run early. An ability that is still
+        // active was switched on by ChangeState, which runs the callback itself.
+        if (initialized && !active)
         {
             CheckState();
             ChangeState();
@@ -73,7 +74,7 @@ public class Ability : MonoBehaviour
 
     protected virtual void OnDisable()
     {
-        if (initialized)
+        if (initialized && active)
         {
             active = false;
             OnDeactivate();

@@ -31,9 +31,9 @@ public class AdditionalControls : MonoBehaviour
 
     private void OnEnable()
     {
-        var buttons = GetComponentsInChildren<ControlsButton>();
+        var buttons = GetComponentsInChildren<ControlsButton>(true);
         // First throws unless both a forward and a backward ControlsButton are found among the
-        // children when this is enabled.
+        // children, hidden ones included.
         forwardButton = buttons.First(o => o.forward);
         backwardButton = buttons.First(o => !o.forward);
         CreateVirtualAxis();
@@ -111,7 +111,7 @@ public class AdditionalControls : MonoBehaviour
         var checkBackwardCondition = !button.forward && forwardButton.active;
         if (checkForwardCondition || checkBackwardCondition)
         {
-            UpdateVirtualAxis(!button.forward ? 0.0f : -1);
+            UpdateVirtualAxis(!button.forward ? 1 : -1);
         }
         else
         {

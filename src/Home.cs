@@ -17,6 +17,8 @@ public class Home : MonoBehaviour
             MapLegendController.Instance.CreateMapMark(LegendPointType.Home, transform, MapController.Instance.cameraHeight - 5);
             return;
         }
+        if (MapController.Instance == null)
+            return;
 
         // Places the mark 5 units below the map camera height, the same offset the legend path
         // uses.

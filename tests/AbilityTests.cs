@@ -16,6 +16,22 @@ public class AbilityTests
         }
     }
 
+    class StateProbe : Ability
+    {
+        public int activations;
+        public int deactivations;
+
+        protected override void OnActivate()
+        {
+            activations++;
+        }
+
+        protected override void OnDeactivate()
+        {
+            deactivations++;
+        }
+    }
+
     [Fact]
     public void DeactivatorsSwitchAnAbilityOfTheAnimalOffAndOn()
     {
@@ -36,6 +52,25 @@ public class AbilityTests
         scene.attack.RemoveDeactivator(scene.waterSurf);
         Assert.False(scene.attack.active);
         Assert.Same(scene.health, scene.attack.GetAbility<Health>());
+    }
+
+    [Fact]
+    public void SwitchingAnAbilityOffAndOnRunsEachCallbackOnce()
+    {
+        Program.BuildScene();
+        var creature = new GameObject("Creature");
+        creature.SetActive(false);
+        var probeObject = new GameObject("Probe");
+        probeObject.transform.SetParent(creature.transform);
+        var probe = probeObject.AddComponent<StateProbe>();
+        creature.AddComponent<Animal>();
+        creature.SetActive(true);
+        Engine.Step(Program.FrameTime);
+
+        probe.AddDeactivator(creature);
+        Assert.Equal(1, probe.deactivations);
+        probe.RemoveDeactivator(creature);
+        Assert.Equal(2, probe.activations);
     }
 
     [Fact]

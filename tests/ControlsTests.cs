@@ -26,6 +26,11 @@ public class ControlsTests
         Assert.Equal(0, Program.Speed(scene));
         Assert.Equal(-scene.move.speed, Hold(scene, scene.backwardButton, -1), 3);
         Assert.Equal(scene.move.speed, Hold(scene, scene.sprintButton, 1), 3);
+
+        scene.forwardButton.OnPointerDown(new PointerEventData());
+        scene.backwardButton.OnPointerDown(new PointerEventData());
+        scene.backwardButton.OnPointerUp(new PointerEventData());
+        Assert.Equal(scene.move.speed, Program.Speed(scene), 3);
     }
 
     [Fact]
@@ -42,5 +47,8 @@ public class ControlsTests
         scene.controls.gameObject.SetActive(false);
         Assert.False(CrossPlatformInputManager.AxisExists("Forward"));
         Assert.Equal(0, CrossPlatformInputManager.GetAxis("Forward"));
+
+        scene.controls.gameObject.SetActive(true);
+        Hold(scene, scene.forwardButton, 1);
     }
 }

@@ -26,4 +26,14 @@ public class HomeTests
         Assert.Equal(Color.magenta, mark.sharedMaterial.color);
         Assert.Equal(Color.white, scene.mapMark.sharedMaterial.color);
     }
+
+    [Fact]
+    public void WithoutMapTheHomeMakesNoMark()
+    {
+        var scene = Program.BuildScene();
+        MapController.Instance = null;
+        Engine.Step(Program.FrameTime);
+
+        Assert.Empty(scene.home.GetComponentsInChildren<Renderer>());
+    }
 }
