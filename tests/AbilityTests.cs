@@ -57,19 +57,11 @@ public class AbilityTests
     [Fact]
     public void SwitchingAnAbilityOffAndOnRunsEachCallbackOnce()
     {
-        Program.BuildScene();
-        var creature = new GameObject("Creature");
-        creature.SetActive(false);
-        var probeObject = new GameObject("Probe");
-        probeObject.transform.SetParent(creature.transform);
-        var probe = probeObject.AddComponent<StateProbe>();
-        creature.AddComponent<Animal>();
-        creature.SetActive(true);
-        Engine.Step(Program.FrameTime);
+        var probe = WaterTests.StartAloneOnACreature<StateProbe>();
 
-        probe.AddDeactivator(creature);
+        probe.AddDeactivator(probe.animal);
         Assert.Equal(1, probe.deactivations);
-        probe.RemoveDeactivator(creature);
+        probe.RemoveDeactivator(probe.animal);
         Assert.Equal(2, probe.activations);
     }
 

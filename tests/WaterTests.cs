@@ -28,21 +28,26 @@ public class WaterTests
         Assert.True(scene.attack.active && scene.player.useGravity && scene.move.rotateToGround);
     }
 
-    [Fact]
-    public void WaterSurfWithoutMoveAbilitySwitchesItselfOff()
+    internal static T StartAloneOnACreature<T>() where T : Ability
     {
         Program.BuildScene();
         var creature = new GameObject("Creature");
         creature.SetActive(false);
-        var surfObject = new GameObject("WaterSurf");
-        surfObject.transform.SetParent(creature.transform);
-        var surf = surfObject.AddComponent<WaterSurfAbility>();
+        var abilityObject = new GameObject(typeof(T).Name);
+        abilityObject.transform.SetParent(creature.transform);
+        var ability = abilityObject.AddComponent<T>();
         creature.AddComponent<Animal>();
         creature.SetActive(true);
-
         Engine.Step(Program.FrameTime);
+        return ability;
+    }
+
+    [Fact]
+    public void WaterSurfWithoutMoveAbilitySwitchesItselfOff()
+    {
+        var surf = StartAloneOnACreature<WaterSurfAbility>();
 
         Assert.False(surf.active);
-        Assert.False(surfObject.activeSelf);
+        Assert.False(surf.gameObject.activeSelf);
     }
 }
