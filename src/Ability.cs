@@ -83,11 +83,11 @@ public class Ability : MonoBehaviour
 
     protected virtual void UpdateState()
     {
-        var tmp = active;
+        var wasActive = active;
         CheckState();
         // ChangeState runs only when the state flips, so extra add/remove calls don't repeat the
         // callbacks.
-        if (active != tmp)
+        if (active != wasActive)
             ChangeState();
     }
 
