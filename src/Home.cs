@@ -22,12 +22,12 @@ public class Home : MonoBehaviour
 
         // Places the mark 5 units below the map camera height, the same offset the legend path
         // uses.
-        var mark = GamePrefabs.Instance.mapMark;
-        var prefab = Instantiate(mark, transform.position.XZ(MapController.Instance.cameraHeight), mark.transform.rotation);
-        prefab.transform.SetParent(transform);
-        prefab.transform.position = new Vector3(prefab.transform.position.x, MapController.Instance.cameraHeight - 5, prefab.transform.position.z);
+        var prefab = GamePrefabs.Instance.mapMark;
+        var mark = Instantiate(prefab, transform.position.XZ(MapController.Instance.cameraHeight), prefab.transform.rotation);
+        mark.transform.SetParent(transform);
+        mark.transform.position = new Vector3(mark.transform.position.x, MapController.Instance.cameraHeight - 5, mark.transform.position.z);
         // Reading material gives this renderer its own copy, so the magenta tint leaves the
         // prefab's shared material unchanged.
-        prefab.GetComponentInChildren<Renderer>().material.color = Color.magenta;
+        mark.GetComponentInChildren<Renderer>().material.color = Color.magenta;
     }
 }
