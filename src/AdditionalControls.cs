@@ -111,7 +111,7 @@ public class AdditionalControls : MonoBehaviour
         var checkBackwardCondition = !button.forward && forwardButton.active;
         if (checkForwardCondition || checkBackwardCondition)
         {
-            UpdateVirtualAxis(!button.forward ? 1 : -1);
+            UpdateVirtualAxis(button.forward ? -1 : 1);
         }
         else
         {
@@ -123,7 +123,7 @@ public class AdditionalControls : MonoBehaviour
     void CheckButton(PointerEventData data, ControlsButton button)
     {
         // Forward gives +1 and backward gives -1.
-        UpdateVirtualAxis(!button.forward ? -1 : 1);
+        UpdateVirtualAxis(button.forward ? 1 : -1);
     }
 
     private void Update()
