@@ -15,8 +15,8 @@ public class WaterTests
         Program.StepUntil(() => scene.player.transform.position.z > 4);
         for (var frame = 0; frame < 50; frame++)
         {
-            Assert.Equal(0.3f * landSpeed, Program.Speed(scene), 2);
-            Assert.InRange(scene.player.transform.position.y, 0.5f - 0.15f, 0.5f + 0.15f);
+            Assert.Equal(scene.waterSurf.speedMultiplier * landSpeed, Program.Speed(scene), 2);
+            Assert.InRange(scene.player.transform.position.y, 0.5f - scene.waterSurf.amplitude, 0.5f + scene.waterSurf.amplitude);
         }
         Assert.False(scene.attack.active);
         Assert.False(scene.player.useGravity);
